@@ -82,8 +82,8 @@ public class MainMenu : MonoBehaviour
 
         if (GoogleServiceScript.instance.LoggedIn)
         {
-            GoogleServiceScript.instance.AddScoreToLeaderboard("LEADERBOARD_TOP_SPEED_ID", (long)PlayerMainInfo.TopSpeed);
-            GoogleServiceScript.instance.AddScoreToLeaderboard("LEADERBOARD_DISTANCE_ID", (long)PlayerMainInfo.Distance);
+            GoogleServiceScript.instance.AddScoreToLeaderboard("LEADERBOARD_ID_SPEED_PLACEHOLDER", (long)PlayerMainInfo.TopSpeed);
+            GoogleServiceScript.instance.AddScoreToLeaderboard("LEADERBOARD_ID_DISTANCE_PLACEHOLDER", (long)PlayerMainInfo.Distance);
         }
     }
 

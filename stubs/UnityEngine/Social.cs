@@ -1,0 +1,16 @@
+// Stand-in for Unity's Social API (UnityEngine.Social): forwards each call to the active platform.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine
+{
+    public static class Social
+    {
+        public static ISocialPlatform Active { get; set; }
+        public static ILocalUser localUser => Active.localUser;
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => Active.ReportProgress(achievementID, progress, callback);
+        public static void ReportScore(long score, string board, Action<bool> callback) => Active.ReportScore(score, board, callback);
+        public static void ShowAchievementsUI() => Active.ShowAchievementsUI();
+        public static void ShowLeaderboardUI() => Active.ShowLeaderboardUI();
+    }
+}
