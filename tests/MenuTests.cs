@@ -104,6 +104,7 @@ public class MenuTests : GameTest
         Assert.False(IsShown("Crown"));
         Assert.Equal(PlayerMainInfo.Vehicle_Health[1], Player.Health_Max);
         Assert.Equal(PlayerMainInfo.Vehicle_Acceleration[1], Player.Acceleration);
+        Assert.Equal(PlayerMainInfo.Vehicle_SpeedSide[1], Player.Speed_Side);
     }
 
     [Fact]

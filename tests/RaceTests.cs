@@ -30,9 +30,12 @@ public class RaceTests : GameTest
         Launch();
         Race();
         Assert.Equal(Player.SidePos, Car.transform.localPosition);
-        Assert.Contains("sound: SFX_Turn", Run("tap"));
+        string tapped = Run("tap", "show");
+        Assert.Contains("sound: SFX_Turn", tapped);
+        Assert.Contains("txt_Reward1: " + Player.CoinGains[0] + "+", tapped);
         Assert.NotEqual(Quaternion.identity.z, Car.Model.rotation.z);
-        Run("wait 1");
+        Run("wait 1.1");
+        Assert.False(IsShown("txt_Reward1"));
         Assert.Equal(-Player.SidePos, Car.transform.localPosition);
         Assert.Equal(Quaternion.identity.z, Car.Model.rotation.z);
         Assert.Equal(Player.CoinGains[0], Player.Coins);
@@ -40,6 +43,11 @@ public class RaceTests : GameTest
         Player.Speed_Current = 150f;
         Run("tap", "wait 1");
         Assert.Equal(Player.SidePos, Car.transform.localPosition);
+        Assert.Equal(Player.CoinGains[0] + Player.CoinGains[1], Player.Coins);
+
+        Meet(GroundGenerator.instance.Blowers.GetChild(0));
+        Run("wait 1");
+        Assert.Equal(-Player.SidePos, Car.transform.localPosition);
         Assert.Equal(Player.CoinGains[0] + Player.CoinGains[1], Player.Coins);
     }
 
@@ -53,6 +61,8 @@ public class RaceTests : GameTest
         string printed = Run("wait 5");
         Assert.True(Player.Speed_Current > 52f);
         Assert.Equal(1, Car.PlasmaIndex);
+        Assert.True(Car.Thrusters.PlasmaSets[1].activeSelf);
+        Assert.False(Car.Thrusters.PlasmaSets[0].activeSelf);
         Assert.Equal(1, Player.Env_Debris.Index_Cur);
         Assert.Single(printed.Split('\n'), l => l == "sound: SFX_Boomerang");
         Run("wait 2");
@@ -66,7 +76,7 @@ public class RaceTests : GameTest
         Race();
         GroundGenerator ground = GroundGenerator.instance;
         List<GameObject> first = ground.GroundSelected_List.ToList();
-        Run("wait 10");
+        Run("wait 20");
         List<GameObject> now = ground.GroundSelected_List;
         Assert.True(Player.Distance > 500f);
         Assert.True(Player.transform.position.z < ground.GroundOffset_Z);
@@ -78,9 +88,16 @@ public class RaceTests : GameTest
             Assert.Equal((i - 1) * ground.GroundOffset_Z, now[i].transform.position.z);
         }
         Assert.Equal(18, now.Count + ground.GroundAvailable_List.Count + ground.GroundAvailable_List2.Count + ground.GroundAvailable_List3.Count);
-        int placed = now.Sum(t => t.GetComponent<GroundInfo>().Objs.childCount);
-        Assert.True(placed > 0);
-        Assert.Equal(48, placed + ground.Obstacles.childCount + ground.Obstacles2.childCount + ground.Obstacles3.childCount + ground.Blowers.childCount + ground.Pickups.childCount);
+        List<Transform> placed = now.SelectMany(t => Children(t.GetComponent<GroundInfo>().Objs)).ToList();
+        Assert.NotEmpty(placed);
+        Assert.Equal(36, placed.Count(o => o.name == "Obstacle") + ground.Obstacles.childCount + ground.Obstacles2.childCount + ground.Obstacles3.childCount);
+        Assert.Equal(4, placed.Count(o => o.name == "Blower") + ground.Blowers.childCount);
+        Assert.Equal(8, placed.Count(o => o.name.StartsWith("Pickup_")) + ground.Pickups.childCount);
+    }
+
+    private static IEnumerable<Transform> Children(Transform parent)
+    {
+        return Enumerable.Range(0, parent.childCount).Select(parent.GetChild);
     }
 
     [Fact]
@@ -88,7 +105,12 @@ public class RaceTests : GameTest
     {
         Launch();
         Race();
-        string hit = Crash();
+        Transform obstacle = GroundGenerator.instance.Obstacles.GetChild(0);
+        string hit = Meet(obstacle) + Run("wait 0.1");
+        Assert.NotEqual(Vector3.zero, CameraShake.instance.transform.localPosition);
+        obstacle.gameObject.SetActive(false);
+        Run("wait 1");
+        Assert.Equal(Vector3.zero, CameraShake.instance.transform.localPosition);
         Assert.Contains("sound: SFX_Hurt", hit);
         Assert.Contains("vibrate", hit);
         Assert.InRange(Player.IMG_HealthBar.fillAmount, 0.6f, 0.7f);
@@ -107,7 +129,7 @@ public class RaceTests : GameTest
         Launch();
         Race();
         Transform pool = GroundGenerator.instance.Pickups;
-        Transform Pickup(string kind) => Enumerable.Range(0, pool.childCount).Select(pool.GetChild).First(p => p.name == "Pickup_" + kind);
+        Transform Pickup(string kind) => Children(pool).First(p => p.name == "Pickup_" + kind);
 
         Crash();
         Transform health = Pickup("HEALTH");
@@ -148,7 +170,7 @@ public class RaceTests : GameTest
         for (int frame = 0; frame < 600 && !back; frame++)
         {
             Run("wait 0.02");
-            farthest = Mathf.Max(farthest, flying.transform.position.x);
+            farthest = System.Math.Max(farthest, flying.transform.position.x);
             back = farthest > 100f && flying.transform.position == start;
         }
         Assert.True(back);

@@ -131,7 +131,7 @@ public class ServiceTests : GameTest
         Die();
         Assert.True(IsShown("Menu"));
         Assert.False(IsShown("Ad"));
-        Run("press Ingame_Menu.Btn_Retry");
+        string rounds = Run("press Ingame_Menu.Btn_Retry");
         Assert.Equal(0f, Player.Distance);
         Assert.Equal(50f, Player.Speed_Current);
         Assert.True(IsShown("TapToStart"));
@@ -142,7 +142,8 @@ public class ServiceTests : GameTest
         Run("wait 5.1");
         Assert.True(IsShown("Menu"));
         Assert.False(IsShown("Ad"));
-        Assert.Contains("ad shown: video", Run("press Ingame_Menu.Btn_Retry", "press Ingame_Menu.Btn_Retry"));
+        rounds += Run("press Ingame_Menu.Btn_Retry", "press Ingame_Menu.Btn_Retry", "press Ingame_Menu.Btn_Retry");
+        Assert.Single(rounds.Split('\n'), l => l == "ad shown: video");
     }
 
     [Fact]

@@ -90,9 +90,8 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
+        public string tag => gameObject.tag;
+        public override string name => gameObject.name;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
 
@@ -137,7 +136,6 @@ namespace UnityEngine
 
         /// <summary>Moves along the world axes: the stand-in ignores the object's rotation.</summary>
         public void Translate(float x, float y, float z) => position = position + new Vector3(x, y, z);
-        public void Translate(Vector3 v) => position = position + v;
         public void Rotate(float x, float y, float z) => rotation = rotation * Quaternion.Euler(x, y, z);
     }
 
@@ -157,7 +155,6 @@ namespace UnityEngine
     /// <summary>Plays nothing: prints the sound's object name when it starts.</summary>
     public class AudioSource : Component
     {
-        public bool loop;
         public bool isPlaying { get; private set; }
 
         public void Play()

@@ -31,8 +31,6 @@ namespace UnityEngine
             File.WriteAllLines(FilePath, lines);
         }
 
-        public static bool HasKey(string key) => _Values.ContainsKey(key);
-        public static void DeleteKey(string key) => _Values.Remove(key);
         public static void SetString(string key, string value) => _Values[key] = value;
         public static void SetInt(string key, int value) => _Values[key] = value.ToString(CultureInfo.InvariantCulture);
         public static void SetFloat(string key, float value) => _Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
