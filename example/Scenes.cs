@@ -35,7 +35,7 @@ public static class Scenes
         menu.txt_NoAds.text = "NO ADS";
         menu.col_SignIn = Color.green;
         menu.col_SignOut = Color.red;
-        Fill(menu, canvas);
+        Fill(menu);
 
         ShopMenu shop = Add<ShopMenu>(menu.Shop);
         shop.MainMenu = main;
