@@ -18,9 +18,9 @@ public static class Program
     }
 
     /// <summary>Starts the game and runs the commands until the input ends or the game quits.</summary>
-    public static void Run(TextReader input, int? seed = null)
+    public static void Run(TextReader input)
     {
-        Start(seed);
+        Start();
         string line;
         while (!Engine.Quit && (line = input.ReadLine()) != null)
         {

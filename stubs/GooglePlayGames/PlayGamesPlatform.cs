@@ -23,12 +23,7 @@ namespace GooglePlayGames
         public static void InitializeInstance(PlayGamesClientConfiguration configuration) { Instance = new PlayGamesPlatform(); }
 
         /// <summary>Makes this the platform that Social talks to.</summary>
-        public static PlayGamesPlatform Activate()
-        {
-            if (Instance == null) { Instance = new PlayGamesPlatform(); }
-            Social.Active = Instance;
-            return Instance;
-        }
+        public static void Activate() { Social.Active = Instance; }
 
         public ILocalUser localUser => this;
         public bool authenticated => _SignedIn;
