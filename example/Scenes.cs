@@ -102,7 +102,7 @@ public static class Scenes
         spaceGen.SpaceObjs = new SpaceObjects[] { SpaceObj<SpaceObjects>("Planet"), SpaceObj<SpaceObjects>("Comet"), SpaceObj<SpaceObjectRot>("Station") };
         SpaceObjectRot station = (SpaceObjectRot)spaceGen.SpaceObjs[2];
         station.RotateModel = Obj("Model", station.transform);
-        station.Rotate_Z = 1f;
+        station.Rotate_Z = 60f;
 
         Ground();
         Player(menu.UI.transform, backdrop);

@@ -80,11 +80,13 @@ public class GoogleServiceScript : MonoBehaviour {
 
     public void SignOut()
     {
-        // The cached ranks are cleared so the rank getters return empty text, not the previous
+        // The cached ranks and records are cleared so the getters and the menu show no previous
         // player's values. MainMenu.instance must exist when this is called.
         PlayGamesPlatform.Instance.SignOut();
         _Rank_Dist = string.Empty;
         _Rank_Speed = string.Empty;
+        _TopSpeed = string.Empty;
+        _TopDistance = string.Empty;
         MainMenu.instance.UpdateSignInOut();
         MainMenu.instance.UpdateRecord("NOT LOGGED IN", "NOT LOGGED IN");
     }
@@ -92,7 +94,8 @@ public class GoogleServiceScript : MonoBehaviour {
     /// <summary>
     /// LoadScores completes asynchronously, so the cached values may still be empty right after the
     /// requests are issued. Only one immediate retry is made, guarded by _Attempt; a second miss
-    /// shows a re-login message and resets the counter.
+    /// shows a re-login message and resets the counter, and the menu shows the records once the
+    /// loads complete.
     /// </summary>
     public void GetPlayerScores()
     {
@@ -140,10 +143,18 @@ public class GoogleServiceScript : MonoBehaviour {
                 LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, (data) =>
                 {
                     // This callback also copies the leaderboard value into PlayerMainInfo, so the
-                    // best local distance follows the online record.
+                    // best local distance follows the online record. A player with no score on
+                    // the board has no entry: there is no rank, and the local record stands.
+                    if (data.PlayerScore == null)
+                    {
+                        _TopDistance = PlayerMainInfo.Distance.ToString("F0");
+                        ShowRecords();
+                        return;
+                    }
                     _Rank_Dist = data.PlayerScore.rank.ToString();
                     _TopDistance = data.PlayerScore.value.ToString();
                     PlayerMainInfo.Distance = data.PlayerScore.value;
+                    ShowRecords();
                 });
 
             if(_Rank_Dist == string.Empty || _Rank_Dist == null)
@@ -173,9 +184,16 @@ public class GoogleServiceScript : MonoBehaviour {
             PlayGamesPlatform.Instance.LoadScores(LEADERBOARD_ID_SPEED, LeaderboardStart.PlayerCentered, 1,
                 LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, (data) =>
                 {
+                    if (data.PlayerScore == null)
+                    {
+                        _TopSpeed = PlayerMainInfo.TopSpeed.ToString("F0");
+                        ShowRecords();
+                        return;
+                    }
                     _Rank_Speed = data.PlayerScore.rank.ToString();
                     _TopSpeed = data.PlayerScore.value.ToString();
                     PlayerMainInfo.TopSpeed = data.PlayerScore.value;
+                    ShowRecords();
                 });
 
             if (_Rank_Speed == string.Empty || _Rank_Speed == null)
@@ -190,6 +208,17 @@ public class GoogleServiceScript : MonoBehaviour {
         else
         {
             return "SPEED RANK: NOT LOGGED IN";
+        }
+    }
+
+    /// <summary>
+    /// Shows the loaded records in the main menu, when it is open and both loads have completed.
+    /// </summary>
+    private void ShowRecords()
+    {
+        if (MainMenu.instance != null && _TopSpeed != string.Empty && _TopDistance != string.Empty)
+        {
+            MainMenu.instance.UpdateRecord(_TopSpeed + " KM/H", _TopDistance + " KM");
         }
     }
 

@@ -35,9 +35,9 @@ public static class PlayerMainInfo
     /// </summary>
     public static int[] Vehicle_Health = { 3, 3, 5, 4, 5, 6 };
     /// <summary>
-    /// Added to the internal speed each frame.
+    /// Added to the internal speed each second.
     /// </summary>
-    public static float[] Vehicle_Acceleration = { 0.01f, 0.015f, 0.01f, 0.02f, 0.025f, 0.03f };
+    public static float[] Vehicle_Acceleration = { 0.6f, 0.9f, 0.6f, 1.2f, 1.5f, 1.8f };
     /// <summary>
     /// Lane-change speed in units per second.
     /// </summary>
@@ -51,7 +51,7 @@ public static class PlayerMainInfo
     /// The chosen vehicle's stats, set by InitializeGameData and read by Player_Vehicle.
     /// </summary>
     public static int Health_Max = 3;
-    public static float Acceleration = 0.01f;
+    public static float Acceleration = 0.6f;
     public static float Speed_Side = 20f;
 
     public static void InitializeGameData()

@@ -508,9 +508,8 @@ public class Player_Vehicle : MonoBehaviour
     private void Moving_Vehicle()
     {
         transform.Translate(0f, 0f, Speed_Current * Time.deltaTime);
-        // Acceleration is added once per frame, not scaled by deltaTime, so the speed gain depends
-        // on frame rate.
-        Speed_Current += Acceleration;
+        // Acceleration is a gain per second, so the speed grows alike at any frame rate.
+        Speed_Current += Acceleration * Time.deltaTime;
     }
 
     private void Count_CountDown()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The rotation is applied per frame, not per second, so the speed depends on frame rate.
+/// Speed_Rot is in degrees per second, so the spin is alike at any frame rate.
 /// </summary>
 public class RotateScript : MonoBehaviour
 {
@@ -10,6 +10,6 @@ public class RotateScript : MonoBehaviour
 
     private void Update()
     {
-        transform.Rotate(0f, Speed_Rot, 0f);
+        transform.Rotate(0f, Speed_Rot * Time.deltaTime, 0f);
     }
 }

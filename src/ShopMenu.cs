@@ -35,14 +35,14 @@ public class ShopMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Acceleration is shown per 1000 frames, so 0.02 shows as 20.
+    /// Acceleration is shown in tenths per second, so 1.2 shows as 12.
     /// </summary>
     private void ShowVehicle()
     {
         int i = _Index_Shown;
         txt_VehicleName.text = PlayerMainInfo.Vehicle_Names[i].ToUpper();
         txt_Stats.text = "HEALTH: " + PlayerMainInfo.Vehicle_Health[i].ToString()
-            + "\nACCELERATION: " + (PlayerMainInfo.Vehicle_Acceleration[i] * 1000f).ToString("F0")
+            + "\nACCELERATION: " + (PlayerMainInfo.Vehicle_Acceleration[i] * 10f).ToString("F0")
             + "\nHANDLING: " + PlayerMainInfo.Vehicle_SpeedSide[i].ToString("F0");
 
         if (i == PlayerMainInfo.VehicleIndex)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A background object that drifts across and also spins its model by Rotate_Z degrees each frame.
+/// A background object that drifts across and also spins its model by Rotate_Z degrees each second.
 /// </summary>
 public class SpaceObjectRot : SpaceObjects
 {
@@ -19,6 +19,6 @@ public class SpaceObjectRot : SpaceObjects
 
     private void Rotate()
     {
-        RotateModel.transform.Rotate(0f, 0f, Rotate_Z);
+        RotateModel.transform.Rotate(0f, 0f, Rotate_Z * Time.deltaTime);
     }
 }

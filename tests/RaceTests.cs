@@ -22,6 +22,10 @@ public class RaceTests : GameTest
         Assert.Contains("TXT_Speedometer: " + (Player.Speed_Current * 2f).ToString("F0"), race);
         Assert.Contains("TXT_Distance: DIST: " + Player.Distance.ToString("F0") + "KM", race);
         Assert.True(Player.Distance > 50f);
+
+        float speed = Player.Speed_Current;
+        for (int frame = 0; frame < 30; frame++) { Engine.Frame(1f / 30f); }
+        Assert.Equal(Player.Acceleration, Player.Speed_Current - speed, 0.01f);
     }
 
     [Fact]

@@ -10,7 +10,7 @@ public class ServiceTests : GameTest
     [Fact]
     public void SigningInShowsTheBoardsAndSigningOutShowsNotLoggedIn()
     {
-        Launch();
+        Assert.Contains("txt_Speed: TOP SPEED: 0 KM/H", Launch() + Run("show"));
         Assert.Equal(MainMenu.instance.col_SignIn, MainMenu.instance.img_SignInOut.color);
         GoogleServiceScript.instance.AddScoreToLeaderboard(SPEED_BOARD, 321);
 
@@ -18,7 +18,7 @@ public class ServiceTests : GameTest
         Assert.Contains("txt_Speed: TOP SPEED: NOT LOGGED IN", signedOut);
         Assert.Equal(MainMenu.instance.col_SignOut, MainMenu.instance.img_SignInOut.color);
 
-        Assert.Contains("txt_Speed: TOP SPEED: 321 KM/H", Run("press MainMenu.SignInOut_Btn", "show"));
+        Assert.Contains("txt_Speed: TOP SPEED: 321 KM/H", Run("press MainMenu.SignInOut_Btn", "wait 0.02", "show"));
         Assert.Equal(MainMenu.instance.col_SignIn, MainMenu.instance.img_SignInOut.color);
         Assert.Equal(321f, PlayerMainInfo.TopSpeed);
     }
@@ -36,7 +36,6 @@ public class ServiceTests : GameTest
         Assert.Contains("analytics: Crown_Info Speed=" + speed, death);
         Assert.Contains("txt_Speed: TOP SPEED: " + speed + " KM/H", death);
         Assert.Equal(Ingame_Menu.instance.Record, Ingame_Menu.instance.txt_Speed.color);
-        Assert.Contains("txt_Speed_Rank: SPEED RANK: 1", death);
         Assert.Contains("Leaderboard " + SPEED_BOARD + ": rank 1, best " + speed, Run("press Ingame_Menu.Btn_Leaderboard"));
         Assert.True(coins > 0);
         Assert.Equal(coins, PlayerMainInfo.Coins);
@@ -45,6 +44,7 @@ public class ServiceTests : GameTest
         string again = Die() + Run("wait 5.1", "show");
         Assert.Contains("txt_Distance: DISTANCE: " + Player.Distance.ToString("F0") + " KM", again);
         Assert.Equal(Ingame_Menu.instance.Normal, Ingame_Menu.instance.txt_Distance.color);
+        Assert.Contains("txt_Speed_Rank: SPEED RANK: 1", again);
         Assert.Equal(coins + Player.Coins, PlayerMainInfo.Coins);
         Assert.Contains("txt_Coins: COINS: " + (coins + Player.Coins), Launch() + Run("show"));
         Assert.Contains("txt_Speed: TOP SPEED: " + speed + " KM/H", Run("show"));

@@ -11,7 +11,7 @@ namespace GooglePlayGames
     /// <summary>
     /// The signed-in state lives in the instance, so each app start begins signed out. While signed
     /// out, reports are refused (callback false), LoadScores answers no entry and GetAchievement null.
-    /// Callbacks run at once.
+    /// LoadScores answers in the next frame; the other callbacks run at once.
     /// </summary>
     public class PlayGamesPlatform : ISocialPlatform, ILocalUser
     {
@@ -36,11 +36,12 @@ namespace GooglePlayGames
 
         public void SignOut() { _SignedIn = false; }
 
-        /// <summary>Answers the player's entry on the board: rank 1 and the best score (0 if none).</summary>
+        /// <summary>Answers the player's entry on the board: rank 1 and the best score, or none before a first score.</summary>
         public void LoadScores(string board, LeaderboardStart start, int rowCount, LeaderboardCollection collection,
             LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
-            callback(new LeaderboardScoreData(_SignedIn ? new Entry { rank = 1, value = Best(board) } : null));
+            IScore entry = _SignedIn && PlayerPrefs.GetString(KEY + "Score_" + board) != "" ? new Entry { rank = 1, value = Best(board) } : null;
+            Engine.Later(() => callback(new LeaderboardScoreData(entry)));
         }
 
         /// <summary>Keeps the higher of the score and the board's best.</summary>
