@@ -21,12 +21,17 @@ public class VehicleInfo : MonoBehaviour
     /// <summary>
     /// The thruster set playing, -1 for none.
     /// </summary>
-    public int PlasmaIndex { get; private set; } = -1;
+    public int PlasmaIndex
+    {
+        get
+        {
+            return Thrusters.Index_Cur;
+        }
+    }
 
     public void ThrusterPlay(int index)
     {
         Thrusters.PlayPlasmaSet(index);
-        PlasmaIndex = index;
     }
 
     /// <summary>
@@ -72,6 +77,5 @@ public class VehicleInfo : MonoBehaviour
     public void ForceStopAll()
     {
         Thrusters.StopAll();
-        PlasmaIndex = -1;
     }
 }
