@@ -4,7 +4,7 @@ public class PickUp_Info : MonoBehaviour
 {
     public enum PickUpType {NONE,HEALTH, SPEED, SHIELD, COIN}
     public float Amount;
-    public PickUp_Info.PickUpType pickUp;
+    public PickUpType pickUp;
 
     public Player_Vehicle Player
     {
