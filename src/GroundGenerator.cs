@@ -209,7 +209,7 @@ public class GroundGenerator : MonoBehaviour
                     // tile is left empty.
                     if (Pickups.childCount > 0 && _PickUp_Current <= 0)
                     {
-                        G2.GetComponent<GroundInfo>().PlaceObj(Pickups.GetChild(UnityEngine.Random.Range(0, Pickups.childCount)));
+                        G2.GetComponent<GroundInfo>().PlaceObj(Pickups.GetChild(Random.Range(0, Pickups.childCount)));
                         _IsPickUpPlaced = true;
                     }
                     else

@@ -29,7 +29,7 @@ public class GroundInfo : MonoBehaviour
     /// </summary>
     public void PlaceObj_Chance(Transform Obj)
     {
-        if(UnityEngine.Random.Range(0, 10) >= 5)
+        if(Random.Range(0, 10) >= 5)
         {
             // Parenting the object under Objs takes it out of its pool, so the next GetChild(0) on
             // that pool gives a different object.
@@ -45,7 +45,7 @@ public class GroundInfo : MonoBehaviour
     {
         if(Points_Blower != null && Points_Blower.childCount > 0)
         {
-            if(UnityEngine.Random.Range(0, 10) >= 5)
+            if(Random.Range(0, 10) >= 5)
             {
                 Obj.parent = Objs;
                 Obj.position = Points_Blower.GetChild(0).position;
