@@ -29,7 +29,7 @@ public class GroundGenerator : MonoBehaviour
     private int _PickUp_Current;
     private bool _IsPickUpPlaced;
     private bool IsStartDisappear;
-    private bool _RandomGroundType;
+    private bool _IsCyclingGroundType;
     /// <summary>
     /// Tile type used for the next tile placed, from 1 to 3. Any other value places nothing during
     /// setup.
@@ -53,10 +53,10 @@ public class GroundGenerator : MonoBehaviour
     {
         for (int i = 0; i < NumberOfGround; i++)
         {
-            // With random ground on, the type changes before every tile, so the tiles cycle 2, 3,
+            // With cycling on, the type changes before every tile, so the tiles cycle 2, 3,
             // 1 and so on.
-            if (_RandomGroundType)
-            { RandomGroundGeneration(); }
+            if (_IsCyclingGroundType)
+            { NextGroundType(); }
 
             if (_GroundType == 1)
             { SetupGroundType(ref GroundAvailable_List, new Vector3(0f, 0f, GroundOffset_Z * i)); }
@@ -68,9 +68,9 @@ public class GroundGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// Steps the type through 1, 2, 3 and back to 1. Despite the name, there is no randomness here.
+    /// Steps the type through 1, 2, 3 and back to 1.
     /// </summary>
-    private void RandomGroundGeneration()
+    private void NextGroundType()
     {
         if(_GroundType == 1)
         { _GroundType = 2; }
@@ -115,8 +115,8 @@ public class GroundGenerator : MonoBehaviour
     {
         if (IsStartDisappear)
         {
-            if (_RandomGroundType)
-            { RandomGroundGeneration(); }
+            if (_IsCyclingGroundType)
+            { NextGroundType(); }
             GameObject G = GroundSelected_List[0];
             GroundSelected_List.RemoveAt(0);
             // Returns the tile to the spare list that matches its own GroundType, not the current
@@ -243,9 +243,9 @@ public class GroundGenerator : MonoBehaviour
         _GroundType = Type;
     }
 
-    public void StartRandomGround()
+    public void StartCyclingGround()
     {
-        _RandomGroundType = true;
+        _IsCyclingGroundType = true;
     }
 
     /// <summary>
@@ -282,6 +282,6 @@ public class GroundGenerator : MonoBehaviour
     public void ResetGroundType()
     {
         _GroundType = 1;
-        _RandomGroundType = false;
+        _IsCyclingGroundType = false;
     }
 }

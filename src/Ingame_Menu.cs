@@ -247,7 +247,7 @@ public class Ingame_Menu : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets the ground type before the ground, so the new layout starts at type 1 with random
+    /// Resets the ground type before the ground, so the new layout starts at type 1 with type
     /// cycling off. The analytics index must be below the length of AT_Retry.
     /// </summary>
     public void Btn_Retry()

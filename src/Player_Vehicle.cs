@@ -301,9 +301,9 @@ public class Player_Vehicle : MonoBehaviour
         }
         else
         {
-            // Past the top range the ground is randomized and all bars show full;
-            // StartRandomGround is called every frame in this state.
-            Ground.StartRandomGround();
+            // Past the top range the ground types cycle and all bars show full;
+            // StartCyclingGround is called every frame in this state.
+            Ground.StartCyclingGround();
             GA.PlayUnknown();
             PlayThruster(2);
             PlayDebris(2);
